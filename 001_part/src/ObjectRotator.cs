@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ObjectRotator : MonoBehaviour
+{
+	public Vector3 mySpeed;
+
+	public ObjectRotator() => mySpeed = new Vector3(0f, 0f, 0f);
+
+	public virtual void Update()
+	{
+		// The rotation is applied in degrees once per frame, so the spin rate scales with frame
+		// rate.
+		transform.Rotate(mySpeed);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

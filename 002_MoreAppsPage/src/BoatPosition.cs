@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class BoatPosition : MonoBehaviour {
+
+	GameObject LevelPos;
+	// Use this for initialization
+	void Start () {
+		LevelPos = GameObject.FindGameObjectWithTag("PlayerPosition");
+		// Without a PlayerPosition-tagged object, the boat keeps its scene position.
+		if(LevelPos != null)
+		this.transform.position = new Vector3(LevelPos.transform.position.x,LevelPos.transform.position.y,LevelPos.transform.position.z);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
