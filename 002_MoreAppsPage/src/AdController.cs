@@ -50,6 +50,8 @@ public class AdController : MonoBehaviour
 		RequestCrossPromotionAd();
 
 		RequestInterstitalVideoAd();
+
+		RequestBannerAd();
 	}
 
 	/// <summary>
@@ -116,7 +118,7 @@ public class AdController : MonoBehaviour
 
 	private void RequestInterstitalStaticAd()
 	{
-		interstitialStatic = new InterstitialAd("YOUR_INTERSTITIAL_STATIC_AD_UNIT_ID");
+		interstitialStatic = new InterstitialAd(AdConstants.interstitalUnitId);
 		interstitialStatic.OnAdClosed += Interstitial_OnAdLoaded;
 		interstitialStatic.OnAdFailedToLoad += Interstitial_OnAdFailedToLoad;
 		interstitialStatic.OnAdLoaded += Interstitial_OnAdLoaded;

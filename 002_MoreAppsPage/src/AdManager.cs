@@ -32,7 +32,7 @@ public class AdManager : MonoBehaviour
 	{
 		// More-games requests skip the shoudDisplayAds gate. Every other state stops here when ads
 		// are off.
-		if (AdConstants.currentState != AdConstants.States.OnMoreGames && !AdConstants.shoudDisplayAds())
+		if (AdConstants.currentState != AdConstants.States.OnMoreGames && !ControllerScript.shouldDisplayAds())
 		{
 			return;
 		}
