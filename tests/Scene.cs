@@ -36,6 +36,20 @@ public abstract class Scene : IDisposable
 		return g.AddComponent<T>();
 	}
 
+	/// <summary>A menu as its prefab holds it: its root tagged "Menu", with a child for each
+	/// label, sprite and object that the script shows.</summary>
+	protected static T Menu<T>() where T : MonoBehaviour
+	{
+		GameObject root = new GameObject(typeof(T).Name) { tag = "Menu" };
+		T menu = root.AddComponent<T>();
+		foreach (FieldInfo f in typeof(T).GetFields())
+			if (f.FieldType == typeof(GameObject))
+				f.SetValue(menu, new GameObject(f.Name) { transform = { parent = root.transform } });
+			else if (f.FieldType == typeof(UILabel) || f.FieldType == typeof(UISprite))
+				f.SetValue(menu, new GameObject(f.Name) { transform = { parent = root.transform } }.AddComponent(f.FieldType));
+		return menu;
+	}
+
 	protected static void Set(object target, string field, object value) =>
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
