@@ -235,6 +235,7 @@ public class MenuTests : Scene
 		ControllerScript.CURRENT_PLAYING_EPISODE = 2;
 		ControllerScript.setMaximumUnlockLevel(2);
 		new GameObject("UI") { tag = "UI" }.AddComponent<AdManager>();
+		AdConstants.timeToDelayAds = 30;
 		AdConstants.timeWhenLastAdShowed = Time.time;
 		GameObject menu = Host.Prefab("Menus/LevelSelectionMenu");
 		foreach (string level in new[] { "2", "3" })
