@@ -28,6 +28,7 @@ public class GameCenterManagerScript : MonoBehaviour {
 
 	}
 	void Start () {
+		_authenticateLocalPlayer();
 	}
 	
 	// Update is called once per frame
@@ -39,15 +40,19 @@ public class GameCenterManagerScript : MonoBehaviour {
 	/// Callers pass the leaderboard id and an integer score for it.
 	/// </summary>
 	public static void SubmitScoreToLeaderBoard(string leaderboard_id, int score){
+		_submitScoreToLeaderBoard(leaderboard_id, score);
 	}
 	public static void UnlockAchievement(string achievement_id){
+		_unlockAchievement(achievement_id);
 	}
 	/// <summary>
 	/// Takes the same leaderboard id strings that the game mode menu stores in
 	/// GameConstants.LEADERBOARD_NAME.
 	/// </summary>
 	public static void DisplayLeaderBoard(string id){
+		_displayLeaderBoard(id);
 	}
 	public static void DisplayAchievements(){
+		_displayAchievements();
 	}
 }
