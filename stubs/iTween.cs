@@ -1,6 +1,8 @@
 // Stand-in for the iTween animation plugin: MoveTo, MoveBy, RotateBy (amounts in full turns),
 // RotateAdd (degrees) and ScaleFrom, each a component that moves its object linearly frame by
 // frame (every ease is linear), and iTweenPath, a named list of nodes. Keys are case-insensitive.
+// A tween that begins beside a running one of the same name is dropped if their arguments match,
+// and otherwise stops the running one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -72,6 +74,23 @@ public class iTween : MonoBehaviour
 		}
 	}
 
+	/// <summary>Settles a tween that begins beside running ones of the same name; true if this one is dropped.</summary>
+	bool Dropped()
+	{
+		foreach (iTween other in gameObject.components.OfType<iTween>().ToList())
+		{
+			if (other == this || !other.begun || !other.enabled || other.kind != kind)
+				continue;
+			bool same = other.args.Count == args.Count && args.Keys.Cast<object>().All(k => other.args.ContainsKey(k) && StructuralComparisons.StructuralEqualityComparer.Equals(args[k], other.args[k]));
+			iTween stopped = same ? this : other;
+			stopped.enabled = false;
+			Destroy(stopped);
+			if (same)
+				return true;
+		}
+		return false;
+	}
+
 	/// <summary>The point at fraction f of the path's length.</summary>
 	Vector3 PathPoint(float f)
 	{
@@ -119,6 +138,8 @@ public class iTween : MonoBehaviour
 		if (!begun)
 		{
 			begun = true;
+			if (Dropped())
+				return;
 			Begin();
 			Message("onstart");
 		}

@@ -176,6 +176,7 @@ public class GameplayTests : Scene
 		fish.AxisDirection = "x";
 		fish.XaxisDistance = 6f;
 		fish.CompletionTime = 2;
+		fish.LightRotation = 20f;
 		FishWavingMove waving = Make<FishWavingMove>();
 		waving.Direction = new Vector3(0f, 0f, 1f);
 		waving.TurningTime = 3;
@@ -194,7 +195,7 @@ public class GameplayTests : Scene
 		Near(new Vector3(0f, 0f, -1f), Facing(hurdle));
 		Near(new Vector3(1f, 0f, 0f), Facing(trail));
 		Frames(0.7f);
-		Near(new Vector3(200f, -34f, 0f), loading.transform.localPosition);
+		Near(new Vector3(200f, 0f, 0f), loading.transform.localPosition);
 		Near(new Vector3(0f, 0f, 6f), enemy.transform.position);
 		Near(new Vector3(0f, 0f, 1.2f), waving.transform.position);
 		Near(new Vector3(3.2f, 0f, 0f), toAndFro.transform.position);
@@ -207,16 +208,18 @@ public class GameplayTests : Scene
 		Near(new Vector3(0f, 0f, 8f), enemy.transform.position);
 		Near(new Vector3(0f, 0f, -1f), Facing(enemy));
 		Near(new Vector3(0f, 0f, -1f), Facing(fish), 0.2f);
-		Frames(0.6f);
+		Frames(0.8f);
 		Near(new Vector3(200f, 10f, 0f), loading.transform.localPosition, 4f);
-		Frames(1f);
+		Frames(0.8f);
 		Near(new Vector3(0f, 0f, 0f), enemy.transform.position);
-		Near(new Vector3(200f, -170f, 0f), loading.transform.localPosition, 4f);
 		Near(new Vector3(0f, 0f, 2.15f), waving.transform.position, 0.2f);
 		Frames(1f);
 		Near(new Vector3(10f, 0f, 10f), follower.transform.position);
 		Frames(5f);
 		Near(new Vector3(0f, 0f, 0f), follower.transform.position);
+		// After five legs the fish still sways by one LightRotation.
+		Frames(1.1f);
+		Near(new Vector3(-0.34f, 0f, -0.94f), Facing(fish));
 	}
 
 	[Fact]

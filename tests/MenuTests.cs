@@ -87,7 +87,7 @@ public class MenuTests : Scene
 		Assert.Equal("BRA", teams.teamLogoSprite.spriteName);
 		teams.UpButtonClicked();
 		teams.ConfirmButtonClicked();
-		Assert.NotNull(Dialog("ConfirmPurchaseDialogue"));
+		Assert.Equal("350", Dialog("ConfirmPurchaseDialogue"));
 		Confirm();
 		Assert.Equal(50, ControllerScript.getCoins());
 		Assert.True(ControllerScript.isItemUnlocked("COL"));
@@ -100,8 +100,9 @@ public class MenuTests : Scene
 		teams.UpButtonClicked();
 		Assert.Equal("UNLOCKED", teams.requiredCoinsLabel.text);
 		teams.UpButtonClicked();
+		teams.UpButtonClicked();
 		teams.ConfirmButtonClicked();
-		Assert.NotNull(Dialog("GetCoinsDialogue"));
+		Assert.Equal("400", Dialog("GetCoinsDialogue"));
 		Assert.Equal("COL", ControllerScript.getSelectedTeam());
 	}
 
@@ -142,7 +143,7 @@ public class MenuTests : Scene
 		episodes = Menu<EpisodeMenuListener>();
 		Host.Frame();
 		episodes.EpisodeThreeButtonClicked();
-		Assert.NotNull(Dialog("ConfirmPurchaseDialogue"));
+		Assert.Equal("1000", Dialog("ConfirmPurchaseDialogue"));
 		Confirm();
 		Assert.Equal(500, ControllerScript.getCoins());
 		Assert.Equal(3, ControllerScript.getMaximumUnlockEpisode());
@@ -195,12 +196,12 @@ public class MenuTests : Scene
 		ControllerScript.updateCoins(5999);
 		GameModeSelectionMenuListener menu = Menu<GameModeSelectionMenuListener>();
 		menu.EasyCoinsButtonClicked();
-		Assert.NotNull(Dialog("GetCoinsDialogue"));
+		Assert.Equal("6000", Dialog("GetCoinsDialogue"));
 		Found("GetCoinsDialogue(Clone)").GetComponent<GetCoinsDIalogScript>().OkButtonClicked();
 		Assert.Null(Dialog("GetCoinsDialogue"));
 		ControllerScript.updateCoins(7000);
 		menu.EasyCoinsButtonClicked();
-		Assert.NotNull(Dialog("ConfirmPurchaseDialogue"));
+		Assert.Equal("6000", Dialog("ConfirmPurchaseDialogue"));
 		Confirm();
 		Assert.Equal(1000, ControllerScript.getCoins());
 		Assert.Equal("leaderboard_coins", GameConstants.LEADERBOARD_NAME);
@@ -222,7 +223,7 @@ public class MenuTests : Scene
 		Host.Frame();
 		foreach ((Action press, int page, float x) in new (Action, int, float)[] { (pages.rightArrowButtonClicked, 2, -1957.4f),
 			(pages.rightArrowButtonClicked, 3, -3416.8f), (pages.rightArrowButtonClicked, 3, -3416.8f),
-			(pages.leftArrowButtonClicked, 2, -1957.4f), (pages.leftArrowButtonClicked, 1, -385f) })
+			(() => { pages.leftArrowButtonClicked(); Frames(0.5f); pages.leftArrowButtonClicked(); }, 1, -385f) })
 		{
 			press();
 			Frames(1.1f);

@@ -30,7 +30,7 @@ public class AdManager : MonoBehaviour
 
 	public void ChangeState()
 	{
-		// More-games requests skip the shoudDisplayAds gate. Every other state stops here when ads
+		// More-games requests skip the shouldDisplayAds gate. Every other state stops here when ads
 		// are off.
 		if (AdConstants.currentState != AdConstants.States.OnMoreGames && !ControllerScript.shouldDisplayAds())
 		{

@@ -66,8 +66,10 @@ public class ChangePlayerMenuListener : MonoBehaviour {
 			ControllerScript.setSelectedTeam(arrayOfTeamLogo[index % arrayOfTeamLogo.Length]);	
 			openMainMenu();
 		}else if(arrayOfCoins[index % arrayOfTeamLogo.Length] <= ControllerScript.getCoins()){
+			ConfirmPurchaseDialogueListener.coinsRequiredToUnlock = arrayOfCoins[index % arrayOfTeamLogo.Length];
 			Instantiate(Resources.Load("Dialogues/ConfirmPurchaseDialogue"));
 		}else{
+			GetCoinsDIalogScript.coinsRequiredToUnlock = arrayOfCoins[index % arrayOfTeamLogo.Length];
 			Instantiate(Resources.Load("Dialogues/GetCoinsDialogue"));
 		}
 	}

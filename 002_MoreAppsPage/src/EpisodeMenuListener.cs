@@ -69,6 +69,7 @@ public class EpisodeMenuListener : MonoBehaviour {
 	/// </summary>
 	void displayLockedDoalog(float coinsRequiredToUnlock){
 		if(requredCoins <= ControllerScript.getCoins()){
+			ConfirmPurchaseDialogueListener.coinsRequiredToUnlock = requredCoins;
 			Instantiate(Resources.Load("Dialogues/ConfirmPurchaseDialogue"));
 		}else{
 			GetCoinsDIalogScript.coinsRequiredToUnlock = coinsRequiredToUnlock;

@@ -102,8 +102,10 @@ public class GameModeSelectionMenuListener : MonoBehaviour {
 		// Already unlocked modes skip the dialogs and go straight to stadium selection.
 		if(!ControllerScript.isItemUnlocked(ControllerScript.GAME_MODE)){
 			if(ControllerScript.getCoins() >= coinsRequired){
+				ConfirmPurchaseDialogueListener.coinsRequiredToUnlock = coinsRequired;
 				Instantiate (Resources.Load("Dialogues/ConfirmPurchaseDialogue"));
 			}else{
+				GetCoinsDIalogScript.coinsRequiredToUnlock = coinsRequired;
 				Instantiate(Resources.Load("Dialogues/GetCoinsDialogue"));
 			}
 		}else{

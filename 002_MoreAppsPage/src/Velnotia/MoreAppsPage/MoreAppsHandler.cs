@@ -25,11 +25,17 @@ namespace Velnotia.MoreAppsPage
         private void Start()
         {
             _scrollController.ClearList();
-            bool iPhone = Application.platform == RuntimePlatform.IPhonePlayer;
-            foreach (var app in iPhone ? _itemLoader.IosApps : _itemLoader.AndroidApps)
+            var iPhone = Application.platform == RuntimePlatform.IPhonePlayer;
+            var apps = iPhone ? _itemLoader.IosApps : _itemLoader.AndroidApps;
+            var storeLink = iPhone ? "itms-apps://itunes.apple.com/app/id" : "market://details?id=";
+            foreach (var app in apps)
             {
-                string url = (iPhone ? "itms-apps://itunes.apple.com/app/id" : "market://details?id=") + app.AppId;
-                _scrollController.AddItem(new ItemContainer { sprite = app.AppIcon, appName = app.AppName, btnAction = () => Application.OpenURL(url) });
+                var url = storeLink + app.AppId;
+                var item = new ItemContainer();
+                item.sprite = app.AppIcon;
+                item.appName = app.AppName;
+                item.btnAction = () => Application.OpenURL(url);
+                _scrollController.AddItem(item);
             }
         }
     }
