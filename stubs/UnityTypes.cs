@@ -102,10 +102,19 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
+	public enum EventType { Repaint = 7, Layout = 8 }
+
+	/// <summary>The GUI event that OnGUI is being called for.</summary>
+	public class Event
+	{
+		public EventType type;
+		public static Event current { get; internal set; }
+	}
+
 	public static class Application
 	{
 		public static int loadedLevel;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
+		public static RuntimePlatform platform => Host.Platform;
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 		public static void Quit() => Debug.Log("Application.Quit");
 		/// <summary>Loads at the end of the frame: all that DontDestroyOnLoad did not keep goes.</summary>

@@ -12,7 +12,8 @@ public class AdTests : Scene
 		prefab.AddComponent<AdController>();
 		prefab.AddComponent<AdManager>();
 		AdloadPlistData loader = Make<AdloadPlistData>();
-		loader.androidXmlDataFile = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AdSettings.xml")));
+		loader.androidXmlDataFile = new TextAsset(Bundled());
+		loader.iosXmlDataFile = new TextAsset(Bundled("7"));
 		return loader;
 	}
 
@@ -23,6 +24,35 @@ public class AdTests : Scene
 		int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop();
 		return port;
+	}
+
+	static string Bundled(string timeToDelayAds = "30") =>
+		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AdSettings.xml")).Replace("<integer>30</integer>", "<integer>" + timeToDelayAds + "</integer>");
+
+	/// <summary>A local server that answers one request with the body.</summary>
+	static string Serve(string body)
+	{
+		string url = "http://127.0.0.1:" + FreePort() + "/";
+		var server = new System.Net.HttpListener();
+		server.Prefixes.Add(url);
+		server.Start();
+		server.GetContextAsync().ContinueWith(t =>
+		{
+			t.Result.Response.OutputStream.Write(System.Text.Encoding.UTF8.GetBytes(body));
+			t.Result.Response.Close();
+			server.Close();
+		});
+		return url;
+	}
+
+	/// <summary>Frames that take no game time, until the download has answered.</summary>
+	void AwaitDownload()
+	{
+		for (int i = 0; i < 500 && !Printed.Contains("Level loaded") && !Printed.Contains("Exception"); i++)
+		{
+			Host.Frame(0f);
+			System.Threading.Thread.Sleep(10);
+		}
 	}
 
 	[Fact]
@@ -46,26 +76,35 @@ public class AdTests : Scene
 	[Fact]
 	public void ServedSettingsAreLoadedOnceAndTheLevelLoadsOnce()
 	{
-		string url = "http://127.0.0.1:" + FreePort() + "/";
-		using var server = new System.Net.HttpListener();
-		server.Prefixes.Add(url);
-		server.Start();
-		string served = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AdSettings.xml")).Replace("<integer>30</integer>", "<integer>12</integer>");
-		server.GetContextAsync().ContinueWith(t =>
-		{
-			byte[] body = System.Text.Encoding.UTF8.GetBytes(served);
-			t.Result.Response.OutputStream.Write(body);
-			t.Result.Response.Close();
-		});
-		Loader().androidLinkXML = url;
-		// Frames that take no game time, until the download has answered.
-		for (int i = 0; i < 500 && !Printed.Contains("Level loaded"); i++)
-		{
-			Host.Frame(0f);
-			System.Threading.Thread.Sleep(10);
-		}
+		Loader().androidLinkXML = Serve(Bundled("12"));
+		AwaitDownload();
 		Frames(7f);
 		Assert.Equal(12, AdConstants.timeToDelayAds);
+		Assert.Equal(2, Printed.Split("Level loaded: 1").Length);
+	}
+
+	[Fact]
+	public void IosTakesItsOwnLinkAndBundledFile()
+	{
+		Host.Platform = RuntimePlatform.IPhonePlayer;
+		Loader().iosLinkXML = Serve(Bundled("12"));
+		AwaitDownload();
+		Assert.Equal(12, AdConstants.timeToDelayAds);
+
+		Host.Reset();
+		Host.Platform = RuntimePlatform.IPhonePlayer;
+		Loader().isLocalXML = true;
+		Host.Frame();
+		Assert.Equal(7, AdConstants.timeToDelayAds);
+	}
+
+	[Fact]
+	public void ServedSettingsThatDoNotParseFallBackToTheBundledFile()
+	{
+		Loader().androidLinkXML = Serve(Bundled("twelve"));
+		AwaitDownload();
+		Frames(6f);
+		Assert.Equal(30, AdConstants.timeToDelayAds);
 		Assert.Equal(2, Printed.Split("Level loaded: 1").Length);
 	}
 
@@ -128,6 +167,11 @@ public class AdStateTests : Scene
 		Assert.Contains("Ad shown: interstitial " + Static, Printed);
 		Assert.DoesNotContain("Ad shown: interstitial " + Video, Printed);
 		Assert.False(AdConstants.shouldAdDisplay);
+
+		// The next game over inside the cooldown shows none.
+		Frames(1f);
+		Change(manager, AdConstants.States.OnGameOver);
+		Assert.Equal(2, Printed.Split("Ad shown").Length);
 	}
 
 	[Fact]

@@ -109,6 +109,7 @@ public class AdController : MonoBehaviour
 		if (interstitialCrossPromo.IsLoaded())
 		{
 			isShowCrossPromoAd = false;
+			try3Times = 0;
 			interstitialCrossPromo.Show();
 		}
 		// Always requests a fresh ad, whether or not one was just shown.
@@ -135,6 +136,7 @@ public class AdController : MonoBehaviour
 		{
 			interstitialStatic.Show();
 			AdConstants.shouldAdDisplay = false;
+			AdConstants.timeWhenLastAdShowed = Time.time;
 		}
 		// Reloads the same instance at once, so the next call can show without waiting for a new
 		// request.
@@ -156,6 +158,7 @@ public class AdController : MonoBehaviour
 		{
 			interstitialVideo.Show();
 			AdConstants.shouldAdDisplay = false;
+			AdConstants.timeWhenLastAdShowed = Time.time;
 		}
 		interstitialVideo.LoadAd(interstitialVideoRequest);
 	}
@@ -166,8 +169,8 @@ public class AdController : MonoBehaviour
 
 	/// <summary>
 	/// Fires for failed loads of all three interstitials. It retries only while a cross-promo show
-	/// is pending, at most 3 times, 3 seconds apart. After the third retry the pending flag is
-	/// cleared.
+	/// is pending, at most 3 times, 3 seconds apart. After the third retry the pending flag and the
+	/// count are cleared, as after a show.
 	/// </summary>
 	void Interstitial_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
 	{
@@ -180,6 +183,7 @@ public class AdController : MonoBehaviour
 		else if(try3Times == 3)
 		{
 			isShowCrossPromoAd = false;
+			try3Times = 0;
 		}
 	}
 
@@ -277,8 +281,11 @@ public class AdController : MonoBehaviour
 
 	public void RequestBannerAd()
 	{
-		// Each call replaces bannerView with a new banner. The previous banner is not hidden or
-		// destroyed here.
+		// Each call replaces bannerView with a new banner, and destroys the previous one.
+		if (bannerView != null)
+		{
+			bannerView.Destroy();
+		}
 		bannerView = new BannerView(AdConstants.bannerUnitId, AdSize.SmartBanner, AdPosition.Top);
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the banner with the request.

@@ -45,7 +45,7 @@ public class AdloadPlistData : MonoBehaviour {
 		}
 		else
 		{
-			www = new WWW(androidLinkXML);
+			www = new WWW(Application.platform == RuntimePlatform.IPhonePlayer ? iosLinkXML : androidLinkXML);
 		
 			StartCoroutine(GetServerXml());
 		}
@@ -53,24 +53,24 @@ public class AdloadPlistData : MonoBehaviour {
 
 	IEnumerator GetServerXml()
 	{
-		// One-shot flag. Whichever of the download callback or the timeout clears it first calls
-		// loadXML, and the other then does nothing, so the next level loads only once.
+		// One-shot flag. The download callback clears it once the downloaded file has loaded, else
+		// the timeout clears it and loads the bundled file, so the next level loads only once.
 		waitForInternet = true;
 		
 		StartCoroutine(checkInternetFile(isConnected =>
 		{
 			if(isConnected && waitForInternet)
 			{
-				waitForInternet = false;
-				
 								loadXML(www.text);
+				
+				waitForInternet = false;
 			}
 			
 			
 		}));
 		
-		// If no successful download has cleared the flag after timeToWieghtForLoading seconds (5
-		// by default), fall back to the bundled file.
+		// If no downloaded file has loaded and cleared the flag after timeToWieghtForLoading
+		// seconds (5 by default), fall back to the bundled file.
 		yield return new WaitForSeconds(timeToWieghtForLoading);
 		
 		if(waitForInternet)
@@ -103,7 +103,7 @@ public class AdloadPlistData : MonoBehaviour {
 		XmlDocument doc = new XmlDocument();
 		if(text.Equals(string.Empty))
 		{
-			doc.LoadXml(androidXmlDataFile.text);
+			doc.LoadXml((Application.platform == RuntimePlatform.IPhonePlayer ? iosXmlDataFile : androidXmlDataFile).text);
 		}
 		else
 		{

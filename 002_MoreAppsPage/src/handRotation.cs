@@ -57,6 +57,9 @@ public class handRotation : MonoBehaviour {
     }
     void OnGUI()
     {
+        // OnGUI runs for each GUI event of a frame; the meter advances once, on Repaint.
+        if (Event.current.type != EventType.Repaint)
+            return;
         float speed2 = 10;
         GUI.DrawTexture(new Rect(50, y, 20, 20), hand);
         GUI.DrawTexture(new Rect(15, 80, 25, 130), blue);
@@ -79,8 +82,7 @@ public class handRotation : MonoBehaviour {
         {
             GUI.DrawTexture(new Rect(15, 80, 25, sp2), yellow);
 
-            // sp2 climbs from 1 past 80 in about 8 s; after that ballMove runs on every OnGUI
-            // call.
+            // sp2 climbs from 1 past 80 in about 8 s; after that ballMove runs on every Repaint.
             if (sp2 > 80)
             {
                 button.GetComponent<UISprite>().spriteName = "Btnsettings";
