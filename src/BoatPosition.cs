@@ -8,7 +8,7 @@ public class BoatPosition : MonoBehaviour {
 		LevelPos = GameObject.FindGameObjectWithTag("PlayerPosition");
 		// Without a PlayerPosition-tagged object, the boat keeps its scene position.
 		if(LevelPos != null)
-		this.transform.position = new Vector3(LevelPos.transform.position.x,LevelPos.transform.position.y,LevelPos.transform.position.z);
+		this.transform.position = LevelPos.transform.position;
 	}
 	
 	// Update is called once per frame

@@ -20,8 +20,8 @@ public class DangerSkull : MonoBehaviour {
 		{
 			Player = GameObject.FindGameObjectWithTag("Player");
 			
-			GameObject Exp = (GameObject)Instantiate(Resources.Load("Effects/GroundExplosion"))as GameObject;
-			Exp.transform.position = new Vector3(Player.transform.position.x,Player.transform.position.y,Player.transform.position.z);
+			GameObject Exp = Instantiate(Resources.Load("Effects/GroundExplosion"))as GameObject;
+			Exp.transform.position = Player.transform.position;
 			  // Hiding the mesh and collider makes the skull vanish and stops it triggering again.
 			  this.gameObject.GetComponent<MeshRenderer>().enabled = false;
         this.gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -25,7 +25,7 @@ public class ShowFps : MonoBehaviour
 	public virtual void OnDisable()
 	{
 		if (gui)
-			UnityEngine.Object.DestroyImmediate(gui.gameObject);
+			DestroyImmediate(gui.gameObject);
 	}
 
 	public virtual void Update()
@@ -34,14 +34,11 @@ public class ShowFps : MonoBehaviour
 		float now = Time.realtimeSinceStartup;
 		// Reports only once more than updateInterval seconds have passed. The frame count and the
 		// start time then reset together.
-		if (!(now <= lastInterval + updateInterval))
+		if (now > lastInterval + updateInterval)
 		{
 			if (!gui)
 			{
-				GameObject displayObject = new GameObject("FPS Display", new System.Type[1]
-				{
-					typeof(GUIText)
-				});
+				GameObject displayObject = new GameObject("FPS Display", typeof(GUIText));
 				// The hidden object is never saved with the scene, so OnDisable must destroy it
 				// explicitly.
 				displayObject.hideFlags = HideFlags.HideAndDontSave;

@@ -59,7 +59,7 @@ namespace Velnotia.MoreAppsPage
 
         public void NoButton()
         {
-            Object.Destroy(transform.root.gameObject);
+            Destroy(transform.root.gameObject);
         }
 
         public void MoreButton()
@@ -69,7 +69,7 @@ namespace Velnotia.MoreAppsPage
 
         public void MoreMenuDestroy()
         {
-            Object.Destroy(transform.root.gameObject);
+            Destroy(transform.root.gameObject);
         }
     }
 }
