@@ -7,9 +7,9 @@ public class handRotation : MonoBehaviour {
     public Texture yellow;
     public Texture hand;
     public bool yellow_bar        ;
-    private float speed = 1f;
-    private float sp2 = 1f;
-    private float y = 190f;
+    private float yellowBarHeight = 1f;
+    private float bar2Height = 1f;
+    private float handY = 190f;
     private bool bar2;
     private float timer;
 	// Use this for initialization
@@ -60,18 +60,18 @@ public class handRotation : MonoBehaviour {
         // OnGUI runs for each GUI event of a frame; the meter advances once, on Repaint.
         if (Event.current.type != EventType.Repaint)
             return;
-        float speed2 = 10;
-        GUI.DrawTexture(new Rect(50, y, 20, 20), hand);
+        float fillSpeed = 10;
+        GUI.DrawTexture(new Rect(50, handY, 20, 20), hand);
         GUI.DrawTexture(new Rect(15, 80, 25, 130), blue);
         if(yellow_bar == true)
         { 
-              // A negative height draws upward from 210; at 10 units per second, speed passes -130
-              // after about 13 s, filling the blue bar.
-              GUI.DrawTexture(new Rect(15, 210, 25,speed ), yellow);
-              speed -= Time.deltaTime * speed2; 
-              y -= Time.deltaTime* speed2;
+              // A negative height draws upward from 210; at 10 units per second, yellowBarHeight
+              // passes -130 after about 13 s, filling the blue bar.
+              GUI.DrawTexture(new Rect(15, 210, 25,yellowBarHeight ), yellow);
+              yellowBarHeight -= Time.deltaTime * fillSpeed; 
+              handY -= Time.deltaTime* fillSpeed;
               clicked();
-              if (speed < -130)
+              if (yellowBarHeight < -130)
               {
                   bar2 = true;
                   yellow_bar= false;
@@ -80,10 +80,11 @@ public class handRotation : MonoBehaviour {
            
         if(bar2 == true)
         {
-            GUI.DrawTexture(new Rect(15, 80, 25, sp2), yellow);
+            GUI.DrawTexture(new Rect(15, 80, 25, bar2Height), yellow);
 
-            // sp2 climbs from 1 past 80 in about 8 s; after that ballMove runs on every Repaint.
-            if (sp2 > 80)
+            // bar2Height climbs from 1 past 80 in about 8 s; after that ballMove runs on every
+            // Repaint.
+            if (bar2Height > 80)
             {
                 button.GetComponent<UISprite>().spriteName = "Btnsettings";
                
@@ -92,8 +93,8 @@ public class handRotation : MonoBehaviour {
             }
             else
             {
-                sp2 += Time.deltaTime * speed2;
-                y += Time.deltaTime * speed2;
+                bar2Height += Time.deltaTime * fillSpeed;
+                handY += Time.deltaTime * fillSpeed;
             }
         }
     }  

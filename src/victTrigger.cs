@@ -15,7 +15,7 @@ public class victTrigger : MonoBehaviour
 	/// Shared by every pickup, so successive popups cycle heights 300, 400, 500, then wrap back to
 	/// 300.
 	/// </summary>
-	static int z = 0;
+	static int posIndex = 0;
 	void Start () {
 
 
@@ -45,12 +45,12 @@ public class victTrigger : MonoBehaviour
 			// Disabled at once so a pickup triggers only once in the second before it is
 			// destroyed.
 			gameObject.GetComponent<BoxCollider>().enabled = false;
-			popUpScoreHUD.transform.localPosition = new Vector3(popUpScoreHUD.transform.position.x,posArray[z],popUpScoreHUD.transform.position.z);
+			popUpScoreHUD.transform.localPosition = new Vector3(popUpScoreHUD.transform.position.x,posArray[posIndex],popUpScoreHUD.transform.position.z);
 			popUpScoreHUD.transform.localScale = new Vector3(1f,1f,1f);
-			z++;
-			if(z == posArray.Length)
+			posIndex++;
+			if(posIndex == posArray.Length)
 			{
-				z = 0;
+				posIndex = 0;
 			}
 			
 			
