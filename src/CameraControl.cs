@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class CameraControl : MonoBehaviour 
 {
-	public Vector3 targetOffset = new Vector3(0f, 0f, 0f);
+	public Vector3 targetOffset = Vector3.zero;
 	public GameObject Player;
  private Quaternion m_TransformTargetRot;
 	// Use this for initialization

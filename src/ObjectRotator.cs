@@ -6,7 +6,7 @@ public class ObjectRotator : MonoBehaviour
 {
 	public Vector3 mySpeed;
 
-	public ObjectRotator() => mySpeed = new Vector3(0f, 0f, 0f);
+	public ObjectRotator() => mySpeed = Vector3.zero;
 
 	public virtual void Update()
 	{

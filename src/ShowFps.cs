@@ -42,7 +42,7 @@ public class ShowFps : MonoBehaviour
 				// The hidden object is never saved with the scene, so OnDisable must destroy it
 				// explicitly.
 				displayObject.hideFlags = HideFlags.HideAndDontSave;
-				displayObject.transform.position = new Vector3(0f, 0f, 0f);
+				displayObject.transform.position = Vector3.zero;
 				gui = displayObject.GetComponent<GUIText>();
 				gui.pixelOffset = new Vector2(5f, 50f);
 			}

@@ -46,7 +46,7 @@ public class victTrigger : MonoBehaviour
 			// destroyed.
 			gameObject.GetComponent<BoxCollider>().enabled = false;
 			popUpScoreHUD.transform.localPosition = new Vector3(popUpScoreHUD.transform.position.x,posArray[posIndex],popUpScoreHUD.transform.position.z);
-			popUpScoreHUD.transform.localScale = new Vector3(1f,1f,1f);
+			popUpScoreHUD.transform.localScale = Vector3.one;
 			posIndex++;
 			if(posIndex == posArray.Length)
 			{
